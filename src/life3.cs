@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Heart icon that dims to translucent black when the stored lives are 3 or fewer.
+/// </summary>
+public class life3 : MonoBehaviour { 
+
+	public Image img;
+
+	// Use this for initialization
+	void Start () 
+	{
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// Quando não tem mais vida muda o objeto para escuro
+		if(PlayerPrefs.GetInt("life", 5) <= 3)
+		{
+			img.color = new Color(0f,0f,0f,0.4f);
+		}
+	}
+}
