@@ -1,0 +1,116 @@
+// Each test joins the scripts as the engine would: a GameObject, AddComponent, fields set as the
+// Inspector does, then Start, Update and the buttons' handlers through SendMessage.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+public class JobTests {
+
+	private StringWriter output = new StringWriter ();
+
+	public JobTests () {
+		Console.SetOut (output);
+		// Nothing listens there, so no statistics request leaves this machine
+		Environment.SetEnvironmentVariable ("http_proxy", "http://127.0.0.1:9");
+	}
+
+	private static menuUIcontroller Menu () {
+		var menu = new GameObject ("menu");
+		menu.AddComponent<AudioSource> ();
+		var controller = menu.AddComponent<menuUIcontroller> ();
+		controller.screen1 = new GameObject ("title");
+		controller.screen2 = new GameObject ("characters");
+		controller.screen3 = new GameObject ("tutorial");
+		menu.SendMessage ("Start");
+		return controller;
+	}
+
+	private static GameObject Retry () {
+		var retry = new GameObject ("retry");
+		retry.AddComponent<AudioSource> ();
+		retry.AddComponent<retryUI> ();
+		retry.SendMessage ("Start");
+		return retry;
+	}
+
+	private static string Shown (menuUIcontroller menu) {
+		return new[] { menu.screen1, menu.screen2, menu.screen3 }.Where (s => s.activeSelf).Select (s => s.name).Single ();
+	}
+
+	[Fact]
+	public void MenuButtonsSwitchScreens () {
+		PlayerPrefs.SetInt ("life", 1);
+		var menu = Menu ();
+		Assert.Equal ("title", Shown (menu));
+		Assert.Equal (5, PlayerPrefs.GetInt ("life", 0));
+		menu.gameObject.SendMessage ("play");
+		Assert.Equal ("characters", Shown (menu));
+		menu.gameObject.SendMessage ("characterSlectBack");
+		Assert.Equal ("title", Shown (menu));
+		menu.gameObject.SendMessage ("selectLula");
+		menu.gameObject.SendMessage ("tutorialBack");
+		Assert.Equal ("characters", Shown (menu));
+	}
+
+	[Theory]
+	[InlineData ("selectLula", 2)]
+	[InlineData ("selectAecnio", 3)]
+	[InlineData ("selectCunha", 1)]
+	public void CharacterChoiceLoadsItsLevel (string choice, int level) {
+		var menu = Menu ();
+		Application.loadedLevel = -1;
+		menu.gameObject.SendMessage ("tutorialCheck");
+		Assert.Equal (-1, Application.loadedLevel);
+		menu.gameObject.SendMessage (choice);
+		Assert.Equal ("tutorial", Shown (menu));
+		menu.gameObject.SendMessage ("tutorialCheck");
+		Assert.Equal (level, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void RetryButtonsLoadLevels () {
+		PlayerPrefs.SetInt ("life", 0);
+		var retry = Retry ();
+		Assert.Equal (5, PlayerPrefs.GetInt ("life", 0));
+		foreach (var (button, level) in new[] { ("back", 0), ("scene1", 1), ("scene2", 2), ("scene3", 3) }) {
+			retry.SendMessage (button);
+			Assert.Equal (level, Application.loadedLevel);
+		}
+	}
+
+	[Fact]
+	public void CharacterFlagsReachAnimatorAndSlingPlaysOnce () {
+		var lula = new GameObject ("lula");
+		lula.AddComponent<AudioSource> ();
+		var anim = lula.AddComponent<Animator> ();
+		var controller = lula.AddComponent<lulaAnimationController> ();
+		controller.sling = new AudioClip { name = "sling" };
+		lula.SendMessage ("Start");
+		controller.grab = true;
+		lula.SendMessage ("Update");
+		Assert.True (anim.GetBool ("grab"));
+		controller.grab = false;
+		controller.fly = true;
+		controller.crash = true;
+		for (int frame = 0; frame < 5; frame++) lula.SendMessage ("Update");
+		Assert.Equal ((false, true, true), (anim.GetBool ("grab"), anim.GetBool ("fly"), anim.GetBool ("crash")));
+		Assert.Equal (1, output.ToString ().Split ('\n').Count (l => l.Trim () == "Play sling"));
+	}
+
+	[Fact]
+	public void TrailFadesByAFifthOfDeltaTime () {
+		var trail = new GameObject ("rastro");
+		var sprite = trail.AddComponent<SpriteRenderer> ();
+		trail.AddComponent<rastroBehaviours> ();
+		trail.SendMessage ("Start");
+		Time.deltaTime = 0.5f;
+		trail.SendMessage ("Update");
+		Assert.Equal (0.9f, sprite.color.a, 4);
+		trail.SendMessage ("Update");
+		Assert.Equal (0.8f, sprite.color.a, 4);
+	}
+}
