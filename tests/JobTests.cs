@@ -3,6 +3,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -39,6 +44,11 @@ public class JobTests {
 
 	private static string Shown (menuUIcontroller menu) {
 		return new[] { menu.screen1, menu.screen2, menu.screen3 }.Where (s => s.activeSelf).Select (s => s.name).Single ();
+	}
+
+	private bool Logged (string text) {
+		// Console.Out locks on itself while a coroutine writes to it
+		return SpinWait.SpinUntil (() => { lock (Console.Out) return output.ToString ().Contains (text); }, 10000);
 	}
 
 	[Fact]
@@ -112,5 +122,34 @@ public class JobTests {
 		Assert.Equal (0.9f, sprite.color.a, 4);
 		trail.SendMessage ("Update");
 		Assert.Equal (0.8f, sprite.color.a, 4);
+	}
+
+	[Fact]
+	public async Task EachButtonRequestsItsCharactersStatistics () {
+		var proxy = new TcpListener (IPAddress.Loopback, 0);
+		proxy.Start ();
+		Environment.SetEnvironmentVariable ("http_proxy", "http://127.0.0.1:" + ((IPEndPoint) proxy.LocalEndpoint).Port);
+		var menu = Menu ();
+		var retry = Retry ();
+		foreach (var (target, button, character) in new[] { (menu.gameObject, "selectLula", "lula"), (menu.gameObject, "selectAecnio", "aecio"), (menu.gameObject, "selectCunha", "cunha"),
+				(retry, "scene2", "lula"), (retry, "scene3", "aecio"), (retry, "scene1", "cunha") }) {
+			target.SendMessage (button);
+			using var client = await proxy.AcceptTcpClientAsync ().WaitAsync (TimeSpan.FromSeconds (10));
+			var reader = new StreamReader (client.GetStream ());
+			Assert.Equal ("GET http://metrics.example/acessos/?personagem=" + character + " HTTP/1.1", reader.ReadLine ());
+			while (reader.ReadLine () != "") { }
+			var body = character + ": " + button;
+			client.GetStream ().Write (Encoding.ASCII.GetBytes ("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n" + body));
+			if (target == menu.gameObject) Assert.True (Logged ("WWW Ok!: " + body));
+		}
+		proxy.Stop ();
+	}
+
+	[Fact]
+	public void FailedRequestIsLoggedAndMenuGoesOn () {
+		var menu = Menu ();
+		menu.gameObject.SendMessage ("selectCunha");
+		Assert.Equal ("tutorial", Shown (menu));
+		Assert.True (Logged ("WWW Error: "));
 	}
 }
