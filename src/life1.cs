@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Heart icon that dims to translucent black when the stored lives are 6 or fewer.
+/// Heart icon that dims to translucent black when no lives are left.
 /// </summary>
 public class life1 : MonoBehaviour { 
 
@@ -17,7 +17,7 @@ public class life1 : MonoBehaviour {
 	void Update () 
 	{
 		// Quando não tem mais vida muda o objeto para escuro
-		if(PlayerPrefs.GetInt("life", 5) <= 6)
+		if(PlayerPrefs.GetInt("life", 5) <= 0)
 		{
 			img.color = new Color(0f,0f,0f,0.4f);
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Heart icon that dims only when exactly 1 life remains. It stays lit at 0.
+/// Heart icon that dims to translucent black when the stored lives are 1 or fewer.
 /// </summary>
 public class life5 : MonoBehaviour { 
 
@@ -17,7 +17,7 @@ public class life5 : MonoBehaviour {
 	void Update () 
 	{
 		// Quando não tem mais vida muda o objeto para escuro
-		if(PlayerPrefs.GetInt("life", 5) == 1)
+		if(PlayerPrefs.GetInt("life", 5) <= 1)
 		{
 			img.color = new Color(0f,0f,0f,0.4f);
 		}

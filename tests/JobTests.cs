@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
@@ -89,6 +90,23 @@ public class JobTests {
 		foreach (var (button, level) in new[] { ("back", 0), ("scene1", 1), ("scene2", 2), ("scene3", 3) }) {
 			retry.SendMessage (button);
 			Assert.Equal (level, Application.loadedLevel);
+		}
+	}
+
+	[Fact]
+	public void HeartsLitCountTheLives () {
+		for (int lives = 5; lives >= 0; lives--) {
+			PlayerPrefs.SetInt ("life", lives);
+			var hearts = new[] { new GameObject ("life1"), new GameObject ("life2"), new GameObject ("life3"), new GameObject ("life4"), new GameObject ("life5") };
+			hearts[0].AddComponent<life1> ().img = hearts[0].AddComponent<Image> ();
+			hearts[1].AddComponent<life2> ().img = hearts[1].AddComponent<Image> ();
+			hearts[2].AddComponent<life3> ().img = hearts[2].AddComponent<Image> ();
+			hearts[3].AddComponent<life4> ().img = hearts[3].AddComponent<Image> ();
+			hearts[4].AddComponent<life5> ().img = hearts[4].AddComponent<Image> ();
+			foreach (var heart in hearts) { heart.SendMessage ("Start"); heart.SendMessage ("Update"); }
+			var colors = hearts.Select (h => h.GetComponent<Image> ().color).ToArray ();
+			Assert.Equal (lives, colors.Count (c => c.Equals (new Color (1f, 1f, 1f, 1f))));
+			Assert.Equal (5 - lives, colors.Count (c => c.Equals (new Color (0f, 0f, 0f, 0.4f))));
 		}
 	}
 
