@@ -87,6 +87,7 @@ public class JobTests {
 		PlayerPrefs.SetInt ("life", 0);
 		var retry = Retry ();
 		Assert.Equal (5, PlayerPrefs.GetInt ("life", 0));
+		Application.loadedLevel = -1;
 		foreach (var (button, level) in new[] { ("back", 0), ("scene1", 1), ("scene2", 2), ("scene3", 3) }) {
 			retry.SendMessage (button);
 			Assert.Equal (level, Application.loadedLevel);
